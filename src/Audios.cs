@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// Lazily created singleton that loads clips from the "Audios" resource folder and caches
+/// AudioSources as children of one container object.
+/// </summary>
+public class Audios
+{
+    const string AudioPath = "Audios";
+    private static GameObject audiosContainer;
+    public enum Name
+    {
+        ButtonOver,
+        ButtonClick,
+        Counter,
+        CounterDown,
+        CounterDownOver,
+        DiskDropdown,
+        DiskPopup,
+        ShowPanel,
+        StackPushError,
+        Recover,
+        Forzen,
+        Warning,
+        BGM_
+    }
+
+    public static Audios Instance
+    {
+        get
+        {
+            // The container is created on first access to Instance, so GetAudio must only be
+            // called through Instance or audiosContainer is still null.
+            if (audiosContainer == null)
+            {
+                audiosContainer = new GameObject("AudiosContainer");
+            }
+            if (instance == null)
+            {
+                instance = new Audios();
+            }
+            return instance;
+        }
+    }
+
+    public AudioSource GetAudio(string resourceName, bool inContainer = true, bool loop = false, string loadedName = "")
+    {
+        // Cached sources are looked up by resourceName, but new objects are named loadedName, so a
+        // source created with a different loadedName is never found again and a new one is made on
+        // each call.
+        var audio = audiosContainer.transform.Find(resourceName.ToString());
+        if (audio != null)
+        {
+            return audio.GetComponent<AudioSource>();
+        }
+
+        AudioClip audioSource = Resources.Load(AudioPath + "/" + resourceName.ToString(), typeof(AudioClip)) as AudioClip;
+
+        if (loadedName == string.Empty)
+        {
+            loadedName = resourceName;
+        }
+        GameObject go = new GameObject(loadedName.ToString());
+        // With inContainer false the object is left at the scene root and is invisible to the
+        // lookup above.
+        if (inContainer)
+        {
+            go.transform.parent = audiosContainer.transform;
+        }
+        AudioSource a = go.AddComponent<AudioSource>();
+        a.clip = audioSource;
+        a.playOnAwake = false;
+        a.loop = loop;
+        return a;
+    }
+
+    /// <summary>
+    /// Loads the clip only, without creating or caching an AudioSource; returns null if no such
+    /// resource exists.
+    /// </summary>
+    public AudioClip GetClip(string resourceName)
+    {
+        AudioClip audioSourceClip = Resources.Load(AudioPath + "/" + resourceName.ToString(), typeof(AudioClip)) as AudioClip;
+        return audioSourceClip;
+    }
+
+    private static Audios instance = null;
+}
