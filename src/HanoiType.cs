@@ -1,0 +1,9 @@
+/// <summary>
+/// The three towers.
+/// </summary>
+public enum HanoiType
+{
+    A,
+    B,
+    C
+}
