@@ -16,6 +16,7 @@ public class Loader : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        BGMControl.Instance.ContinuePlay();
         // The "Load" scene moves on to "Start" by itself.
         if (SceneManager.GetActiveScene().name == "Load")
         {
