@@ -4,7 +4,7 @@ public class AnimationEvent : MonoBehaviour
 {
 
     /// <summary>
-    /// Both sigh objects are never touched here; the two public methods below have empty bodies.
+    /// The sigh objects that the animation events show.
     /// </summary>
     public GameObject SighLeft;
     public GameObject SighRight;
@@ -23,9 +23,11 @@ public class AnimationEvent : MonoBehaviour
 
     public void PlaySighLeft()
     {
+        SighLeft.SetActive(true);
     }
 
     public void PlaySighRight()
     {
+        SighRight.SetActive(true);
     }
 }

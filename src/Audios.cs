@@ -45,10 +45,12 @@ public class Audios
 
     public AudioSource GetAudio(string resourceName, bool inContainer = true, bool loop = false, string loadedName = "")
     {
-        // Cached sources are looked up by resourceName, but new objects are named loadedName, so a
-        // source created with a different loadedName is never found again and a new one is made on
-        // each call.
-        var audio = audiosContainer.transform.Find(resourceName.ToString());
+        if (loadedName == string.Empty)
+        {
+            loadedName = resourceName;
+        }
+        // Cached sources are looked up by the name that new objects are given.
+        var audio = audiosContainer.transform.Find(loadedName.ToString());
         if (audio != null)
         {
             return audio.GetComponent<AudioSource>();
@@ -56,10 +58,6 @@ public class Audios
 
         AudioClip audioSource = Resources.Load(AudioPath + "/" + resourceName.ToString(), typeof(AudioClip)) as AudioClip;
 
-        if (loadedName == string.Empty)
-        {
-            loadedName = resourceName;
-        }
         GameObject go = new GameObject(loadedName.ToString());
         // With inContainer false the object is left at the scene root and is invisible to the
         // lookup above.

@@ -49,9 +49,8 @@ public class BGMControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Counts time with fixedDeltaTime, not the frame's deltaTime, so the estimated play time
-        // drifts from the real clip time when frame rate differs from the fixed step.
-        playedLength += Time.fixedDeltaTime;
+        // Counts the frame's time, so the counted play time follows the clip.
+        playedLength += Time.deltaTime;
         // Once the counted time reaches the clip length, a new random clip (possibly the same one)
         // is swapped in and played from the start.
         if(playedLength >= BGM.clip.length)

@@ -38,15 +38,15 @@ public class ButtonExtend : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
                 elapsedTime = 0;
                 OnPress.Invoke();
             }
-            // Uses fixedDeltaTime, so the interval is measured in fixed steps per frame rather
-            // than real seconds.
-            elapsedTime += Time.fixedDeltaTime;
+            // Counts the frame's time, so the interval is measured in real seconds.
+            elapsedTime += Time.deltaTime;
         }
     }
 
     public void OnPointerDown(PointerEventData eventData)
     {
         isPointerDown = true;
+        elapsedTime = OnPressInterval;
         this.OnDown.Invoke();
     }
 

@@ -66,8 +66,11 @@ public class HanoiStack : Stack
     public GameObject HanoiPeek()
     {
         GameObject peek = null;
-        // Stack.Peek throws on an empty stack, so callers must check Count first.
-        peek = Peek() as GameObject;
+        // An empty tower returns null rather than throwing.
+        if (Count > 0)
+        {
+            peek = Peek() as GameObject;
+        }
         return peek;
     }
 

@@ -50,11 +50,12 @@ public class HanoiTime
 
         set
         {
-            // Setting Seconds also overwrites Days and Years from the same total; 90000 gives
-            // seconds 3600, days 1, years 0, discarding the previous Days and Years.
+            // Whole days of the value carry into Days, and whole years of Days into Years; 90000 on
+            // a new time gives seconds 3600, days 1, years 0.
             seconds = value % (24 * 60 * 60);
-            days = Mathf.FloorToInt(value / (24 * 60 * 60));
-            years = Mathf.FloorToInt(days / 365);
+            days += Mathf.FloorToInt(value / (24 * 60 * 60));
+            years += Mathf.FloorToInt(days / 365);
+            days = days % 365;
         }
     }
 
@@ -67,8 +68,7 @@ public class HanoiTime
 
     public HanoiTime SumTime(HanoiTime A, HanoiTime B)
     {
-        // Because Seconds is set last, the summed Days and Years are replaced by values derived
-        // from the summed seconds alone.
+        // Seconds is set last, so the summed seconds carry into the summed Days and Years.
         return new HanoiTime { Years = A.Years + B.Years, Days = A.Days + B.Days, Seconds = A.Seconds + B.Seconds };
     }
 

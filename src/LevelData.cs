@@ -161,10 +161,9 @@ public class LevelData
     /// </summary>
     public void SaveLockStackData()
     {
-        // These two keys use the raw enum name rather than GetDataKey, and an absent stack is
-        // saved as the text "null".
-        PlayerPrefs.SetString(PlayerData.MiscKey.LockedStack.ToString(), LockedStack == null ? "null" : LockedStack.name);
-        PlayerPrefs.SetString(PlayerData.MiscKey.UnlockStack.ToString(), UnlockStack == null ? "null" : UnlockStack.name);
+        // Kept per level through GetDataKey; an absent stack is saved as the text "null".
+        PlayerPrefs.SetString(PlayerData.Instance.GetDataKey(PlayerData.MiscKey.LockedStack), LockedStack == null ? "null" : LockedStack.name);
+        PlayerPrefs.SetString(PlayerData.Instance.GetDataKey(PlayerData.MiscKey.UnlockStack), UnlockStack == null ? "null" : UnlockStack.name);
     }
 
     /// <summary>

@@ -53,8 +53,8 @@ public class LoaderTests
         AudioClip clip = bgm.clip;
         Assert.Contains(clip.name, new[] { "BGM_0", "BGM_1", "BGM_2" });
         int frames = 0;
-        for (; bgm.clip == clip && frames < 1000; frames++) Host.Frame(0.02f);
-        Assert.InRange(frames * 0.02f, clip.length - 0.3f, clip.length);
+        for (; bgm.clip == clip && frames < 1000; frames++) Host.Frame(0.25f);
+        Assert.InRange(frames * 0.25f, clip.length - 0.25f, clip.length);
         Assert.True(bgm.isPlaying);
     }
 
@@ -66,6 +66,7 @@ public class LoaderTests
         Assert.Equal("AudiosContainer", source.transform.parent.gameObject.name);
         Assert.Equal(1, source.clip.length);
         Assert.Same(source, Audios.Instance.GetAudio("BGM_0"));
+        Assert.Same(Audios.Instance.GetAudio("BGM_1", true, false, "Named"), Audios.Instance.GetAudio("BGM_1", true, false, "Named"));
         Assert.Equal(2, Audios.Instance.GetClip("BGM_1").length);
         Assert.Null(Audios.Instance.GetClip("Nothing"));
         Assert.Null(Audios.Instance.GetAudio("Nothing").clip);

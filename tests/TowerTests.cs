@@ -38,6 +38,7 @@ public class TowerTests
         Assert.Equal(1.7f, small.transform.position.y, 3);
         Assert.Same(big, stack.HanoiPop());
         Assert.Null(stack.HanoiPop());
+        Assert.Null(stack.HanoiPeek());
     }
 
     [Fact]

@@ -110,7 +110,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get; internal set; }
     }
 
