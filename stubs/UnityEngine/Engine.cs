@@ -135,7 +135,7 @@ namespace UnityEngine
         }
     }
 
-    public class Coroutine
+    internal class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
@@ -358,7 +358,8 @@ namespace UnityEngine
             Resume(true);
             doomed.ForEach(o => o.Kill());
             doomed.Clear();
-            SetInput(Input.mousePosition, false, false, 0, pointerOverUI, Input.touches);
+            Input.down = Input.up = false;
+            Input.mouseScrollDelta = new Vector2(0, 0);
         }
 
         private static void Resume(bool endOfFrame)
