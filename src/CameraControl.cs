@@ -79,8 +79,13 @@ public class CameraControl : MonoBehaviour
         }
         else
         {
-            // Single-pointer input over UI is ignored so buttons do not also rotate the scene.
-            if (EventSystem.current.IsPointerOverGameObject()) return;
+            // Single-pointer input over UI is ignored so buttons do not also rotate the scene, but
+            // releasing the button there still ends a drag.
+            if (EventSystem.current.IsPointerOverGameObject())
+            {
+                if (Input.GetMouseButtonUp(0)) inPress = false;
+                return;
+            }
 
             if (Input.mouseScrollDelta.y != 0)
             {

@@ -86,5 +86,12 @@ public class CameraTests
         Stage.Drag(new Vector3(0, 0, 0), new Vector3(100, 100, 0), overUI: true);
         Assert.Equal(0, Stage.PlatesAngle);
         Assert.Equal(4.5f, Stage.CameraPosition.y);
+        Host.SetInput(new Vector3(0, 0, 0), down: true);
+        Stage.Frames(1);
+        Host.SetInput(new Vector3(0, 0, 0), up: true, overUI: true);
+        Stage.Frames(1);
+        Host.SetInput(new Vector3(100, 0, 0));
+        Stage.Frames(1);
+        Assert.Equal(0, Stage.PlatesAngle);
     }
 }
