@@ -50,15 +50,15 @@ public class Audios
             loadedName = resourceName;
         }
         // Cached sources are looked up by the name that new objects are given.
-        var audio = audiosContainer.transform.Find(loadedName.ToString());
+        var audio = audiosContainer.transform.Find(loadedName);
         if (audio != null)
         {
             return audio.GetComponent<AudioSource>();
         }
 
-        AudioClip audioSource = Resources.Load(AudioPath + "/" + resourceName.ToString(), typeof(AudioClip)) as AudioClip;
+        AudioClip clip = Resources.Load(AudioPath + "/" + resourceName, typeof(AudioClip)) as AudioClip;
 
-        GameObject go = new GameObject(loadedName.ToString());
+        GameObject go = new GameObject(loadedName);
         // With inContainer false the object is left at the scene root and is invisible to the
         // lookup above.
         if (inContainer)
@@ -66,7 +66,7 @@ public class Audios
             go.transform.parent = audiosContainer.transform;
         }
         AudioSource a = go.AddComponent<AudioSource>();
-        a.clip = audioSource;
+        a.clip = clip;
         a.playOnAwake = false;
         a.loop = loop;
         return a;
@@ -78,8 +78,7 @@ public class Audios
     /// </summary>
     public AudioClip GetClip(string resourceName)
     {
-        AudioClip audioSourceClip = Resources.Load(AudioPath + "/" + resourceName.ToString(), typeof(AudioClip)) as AudioClip;
-        return audioSourceClip;
+        return Resources.Load(AudioPath + "/" + resourceName, typeof(AudioClip)) as AudioClip;
     }
 
     private static Audios instance = null;
