@@ -18,13 +18,13 @@ public class CameraControl : MonoBehaviour
 
     public float InchingCheck;
 
-    private UIEvent UIEventScrpit;
+    private UIEvent UIEventScript;
     private GameObject Plates;
     // Use this for initialization
     void Start()
     {
-        UIEventScrpit = GameObject.Find("Canvas").GetComponent<UIEvent>();
-        Plates = GameObject.Find("Hanoi/Plates").gameObject;
+        UIEventScript = GameObject.Find("Canvas").GetComponent<UIEvent>();
+        Plates = GameObject.Find("Hanoi/Plates");
     }
 
     private Vector3 prevMousePos;
@@ -35,7 +35,7 @@ public class CameraControl : MonoBehaviour
         if (Main.PanelIsVisible || Main.RollLocked) return;
 
         // Input is only read after the prepare countdown has reached zero.
-        if (UIEventScrpit.PrepareCountDownNumber <= 0)
+        if (UIEventScript.PrepareCountDownNumber <= 0)
         {
             InputAnalysis();
         }
@@ -43,7 +43,7 @@ public class CameraControl : MonoBehaviour
 
         if (!Main.CameraReseting)
         {
-            UIEventScrpit.ShowCountDownPanel();
+            UIEventScript.ShowCountDownPanel();
         }
     }
 

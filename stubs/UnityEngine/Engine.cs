@@ -61,7 +61,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get; private set; } = true;
         internal bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
